@@ -7,7 +7,7 @@ using System.Windows.Threading;
 
 namespace App
 {
-    public static class App
+    public static partial class App
     {
         /// <summary>
         /// Application that owns the main window and merges the dark theme into its resources while
@@ -59,9 +59,9 @@ namespace App
 
                 FSharpFunc<DispatcherUnhandledExceptionEventHandler, Unit> removeHandler = new RemoveUnhandledExceptionHandler(this);
 
-                FSharpFunc<FSharpFunc<object, FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>>, DispatcherUnhandledExceptionEventHandler> createHandler = new UnhandledExceptionHandlerFactory();
+                FSharpFunc<FSharpFunc<object, FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>>, DispatcherUnhandledExceptionEventHandler> createHandler = new CreateUnhandledExceptionHandler();
 
-                FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit> callback = new UnhandledExceptionForwarder(this);
+                FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit> callback = new ForwardUnhandledException(this);
 
                 // Builds an observable over DispatcherUnhandledException from the add, remove and
                 // delegate-creation functions. The handler is attached when the observable is
@@ -138,9 +138,9 @@ namespace App
             }
         }
 
-        internal class UnhandledExceptionHandlerFactory : FSharpFunc<FSharpFunc<object, FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>>, DispatcherUnhandledExceptionEventHandler>
+        internal class CreateUnhandledExceptionHandler : FSharpFunc<FSharpFunc<object, FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>>, DispatcherUnhandledExceptionEventHandler>
         {
-            internal UnhandledExceptionHandlerFactory()
+            internal CreateUnhandledExceptionHandler()
             {
             }
 
@@ -151,12 +151,12 @@ namespace App
 
         }
 
-        internal class UnhandledExceptionForwarder : FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>
+        internal class ForwardUnhandledException : FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>
         {
 
             public MainApplication self;
 
-            internal UnhandledExceptionForwarder(MainApplication self)
+            internal ForwardUnhandledException(MainApplication self)
             {
                 this.self = self;
             }

@@ -9,8 +9,14 @@ using Microsoft.FSharp.Core.CompilerServices;
 namespace App
 {
   [CompilationMapping(SourceConstructFlags.Module)]
-  public static class App
+  public static partial class App
   {
+    [STAThread]
+    public static int Main()
+    {
+      return new StartupApplication().RunApp();
+    }
+
     [Serializable]
     public class StartupApplication : Application
     {

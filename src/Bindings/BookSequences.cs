@@ -11,12 +11,12 @@ namespace App.Bindings {
     [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto, CharSet= global::System.Runtime.InteropServices.CharSet.Auto)]
     [global::System.Runtime.CompilerServices.SpecialName]
     [global::Microsoft.FSharp.Core.CompilationMapping(global::Microsoft.FSharp.Core.SourceConstructFlags.Closure)]
-    internal sealed class BookEnumerator : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<App.Data.Book> {
+    internal sealed class BookEnumerator : global::Microsoft.FSharp.Core.CompilerServices.GeneratedSequenceBase<Book> {
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
       public int ResumePoint;
       [global::System.Diagnostics.DebuggerBrowsable(global::System.Diagnostics.DebuggerBrowsableState.Never)]
-      public App.Data.Book current;
-      public BookEnumerator(int resumePoint, App.Data.Book current) {
+      public Book current;
+      public BookEnumerator(int resumePoint, Book current) {
         this.ResumePoint = resumePoint;
         this.current = current;
       }

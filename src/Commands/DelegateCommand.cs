@@ -17,7 +17,7 @@ namespace App.Commands {
     /// With no check given, the predicate passed here stands in for canExecute, so the command is
     /// always allowed to run.
     /// </summary>
-    public DelegateCommand(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit> execute) : this(execute, new global::App.Bindings.AlwaysTruePredicate()) { }
+    public DelegateCommand(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit> execute) : this(execute, new global::App.Bindings.Predicates.AlwaysTruePredicate()) { }
     internal global::Microsoft.FSharp.Control.FSharpDelegateEvent<global::System.EventHandler> @event;
     /// <summary>
     /// Explicit implementation: these members are reachable only through an ICommand reference.

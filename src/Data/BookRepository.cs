@@ -12,7 +12,7 @@ namespace App.Data {
     public static IEnumerable<Book> GetBooks() {
       // Each call builds a new enumerator, so every caller gets its own independent pass over the
       // books.
-      return new global::App.Bindings.BookEnumerator(0, null);
+      return new global::App.Bindings.BookSequences.BookEnumerator(0, null);
     }
   }
 }
