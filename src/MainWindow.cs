@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
@@ -35,30 +34,28 @@ namespace App
     /// </summary>
     public MainWindow()
     {
-      this.self = new FSharpRef<MainWindow>((MainWindow) null);
-      FSharpRef<MainWindow> self = this.self;
+      this.self = new FSharpRef<MainWindow>(null);
       this.Title = "F# WPF Template";
-      this.self.contents = (MainWindow) this;
+      this.self.contents = this;
       // Alt+F4 is registered as the input gesture for the exit command.
-      this.exitCommand = new RoutedUICommand("Exit", "Exit", typeof (MainWindow), new InputGestureCollection((IList) new KeyGesture[1]
+      this.exitCommand = new RoutedUICommand("Exit", "Exit", typeof (MainWindow), new InputGestureCollection(new KeyGesture[1]
       {
         new KeyGesture(Key.F4, ModifierKeys.Alt)
       }));
       this.aboutCommand = new RoutedUICommand("About", "About", typeof (MainWindow));
-      MainWindow mainWindow = this;
-      this.themeCommand = new DelegateCommand((FSharpFunc<object, Unit>) new WindowCommands.ThemeChangeHandler(mainWindow));
+      this.themeCommand = new DelegateCommand(new WindowCommands.ThemeChangeHandler(this));
       this.initializationState = 1;
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).rootLayout = (Grid) Application.LoadComponent(new Uri("/App;component/RootLayout.xaml", UriKind.Relative));
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).rootLayout = (Grid) Application.LoadComponent(new Uri("/App;component/RootLayout.xaml", UriKind.Relative));
       // The layout must contain elements named "mainGrid" and "ThemeMenu"; if mainGrid is missing,
-      // the Add on the next line throws.
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).mainGrid = (Grid) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).rootLayout.FindName("mainGrid");
-      int num1 = (int) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).mainGrid.Children.Add((UIElement) new SampleControl());
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).themeMenuItem = (MenuItem) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).rootLayout.FindName("ThemeMenu");
+      // the Add that follows throws.
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).mainGrid = (Grid) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).rootLayout.FindName("mainGrid");
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).mainGrid.Children.Add(new SampleControl());
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).themeMenuItem = (MenuItem) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).rootLayout.FindName("ThemeMenu");
       // Bindings in the layout resolve against this window, which exposes ExitCommand,
       // AboutCommand and ThemeCommand.
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).rootLayout.DataContext = (object) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents);
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).Content = (object) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).rootLayout;
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(self.contents).BindCommands();
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).rootLayout.DataContext = LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents);
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).Content = LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).rootLayout;
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).BindCommands();
     }
 
     /// <summary>
@@ -69,18 +66,8 @@ namespace App
     {
       if (Thread.VolatileRead(ref this.initializationState) < 1)
         LanguagePrimitives.IntrinsicFunctions.FailInit();
-      MainWindow mainWindow = this;
-      Tuple<RoutedUICommand, ExecutedRoutedEventHandler, CanExecuteRoutedEventHandler> _arg1 = new Tuple<RoutedUICommand, ExecutedRoutedEventHandler, CanExecuteRoutedEventHandler>(this.exitCommand, new ExecutedRoutedEventHandler(new WindowCommands.CloseCommandHandler(this).Invoke), new CanExecuteRoutedEventHandler(new WindowCommands.CanExecuteCloseHandler().Invoke));
-      RoutedUICommand command = _arg1.Item1;
-      ExecutedRoutedEventHandler execute = _arg1.Item2;
-      CanExecuteRoutedEventHandler canExecute = _arg1.Item3;
-      mainWindow.makeCommandBinding<RoutedUICommand>(command, execute, canExecute);
-      MainWindow mainWindow1 = this;
-      Tuple<RoutedUICommand, ExecutedRoutedEventHandler, CanExecuteRoutedEventHandler> _arg2 = new Tuple<RoutedUICommand, ExecutedRoutedEventHandler, CanExecuteRoutedEventHandler>(this.aboutCommand, new ExecutedRoutedEventHandler(new WindowCommands.AboutCommandHandler().Invoke), new CanExecuteRoutedEventHandler(new WindowCommands.CanExecuteAboutHandler().Invoke));
-      RoutedUICommand command1 = _arg2.Item1;
-      ExecutedRoutedEventHandler execute1 = _arg2.Item2;
-      CanExecuteRoutedEventHandler canExecute1 = _arg2.Item3;
-      mainWindow1.makeCommandBinding<RoutedUICommand>(command1, execute1, canExecute1);
+      this.makeCommandBinding<RoutedUICommand>(this.exitCommand, new ExecutedRoutedEventHandler(new WindowCommands.CloseCommandHandler(this).Invoke), new CanExecuteRoutedEventHandler(new WindowCommands.CanExecuteCloseHandler().Invoke));
+      this.makeCommandBinding<RoutedUICommand>(this.aboutCommand, new ExecutedRoutedEventHandler(new WindowCommands.AboutCommandHandler().Invoke), new CanExecuteRoutedEventHandler(new WindowCommands.CanExecuteAboutHandler().Invoke));
     }
 
     public RoutedUICommand ExitCommand
@@ -119,29 +106,26 @@ namespace App
     /// </summary>
     internal void changeTheme(object item)
     {
-      object obj = item;
-      MenuItem menuItem = obj as MenuItem;
+      MenuItem menuItem = item as MenuItem;
       if (menuItem == null)
         return;
-      MenuItem _arg2 = menuItem;
-      SeqModule.Iterate<MenuItem>((FSharpFunc<MenuItem, Unit>) new WindowCommands.UncheckMenuItem(), SeqModule.Filter<MenuItem>((FSharpFunc<MenuItem, bool>) new WindowCommands.NotSameMenuItemPredicate(_arg2), SeqModule.Cast<MenuItem>((System.Collections.IEnumerable) LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).themeMenuItem.Items)));
+      SeqModule.Iterate<MenuItem>(new WindowCommands.UncheckMenuItem(), SeqModule.Filter<MenuItem>(new WindowCommands.NotSameMenuItemPredicate(menuItem), SeqModule.Cast<MenuItem>(LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).themeMenuItem.Items)));
       // The theme file is named after the chosen menu item, so an item named "ExpressionDark"
       // loads "/App;component/Themes/ExpressionDark.xaml".
-      Uri uri = new Uri("/App;component/Themes/" + ((FrameworkElement) _arg2).Name + ".xaml", UriKind.RelativeOrAbsolute);
-      ResourceDictionary item1 = new ResourceDictionary();
+      Uri uri = new Uri("/App;component/Themes/" + menuItem.Name + ".xaml", UriKind.RelativeOrAbsolute);
+      ResourceDictionary theme = new ResourceDictionary();
       // Setting Source loads the file at once, so an item with no matching theme file fails here,
       // before the current theme is cleared.
-      item1.Source = uri;
+      theme.Source = uri;
       // Clearing first replaces every merged dictionary, including the one added at startup, so
       // only one theme is active at a time.
       Application.Current.Resources.MergedDictionaries.Clear();
-      Application.Current.Resources.MergedDictionaries.Add(item1);
+      Application.Current.Resources.MergedDictionaries.Add(theme);
     }
 
     internal void makeCommandBinding<TCommand>(TCommand command, ExecutedRoutedEventHandler execute, CanExecuteRoutedEventHandler canExecute) where TCommand : ICommand
     {
-      // The index returned by Add is not needed.
-      int num = LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).CommandBindings.Add(new CommandBinding((ICommand) command, execute, canExecute));
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<MainWindow>(this.self.contents).CommandBindings.Add(new CommandBinding(command, execute, canExecute));
     }
   }
 }
