@@ -29,7 +29,7 @@ namespace App
       /// </summary>
       public StartupApplication()
       {
-        FSharpRef<StartupApplication> fsharpRef = new FSharpRef<StartupApplication>((StartupApplication) null);
+        FSharpRef<StartupApplication> fsharpRef = new FSharpRef<StartupApplication>(null);
         fsharpRef.contents = this;
         this.mainWindow = new MainWindow();
         this.initializationState = 1;
@@ -47,13 +47,12 @@ namespace App
       {
         if (System.Threading.Thread.VolatileRead(ref this.initializationState) < 1)
           LanguagePrimitives.IntrinsicFunctions.FailInit();
-        StartupApplication application = this;
         // Wraps DispatcherUnhandledException so it can be subscribed to as an observable. The
         // adapters below add and remove the real delegate.
-        IEvent<DispatcherUnhandledExceptionEventHandler, DispatcherUnhandledExceptionEventArgs> unhandledEvent = RuntimeHelpers.CreateEvent<DispatcherUnhandledExceptionEventHandler, DispatcherUnhandledExceptionEventArgs>((FSharpFunc<DispatcherUnhandledExceptionEventHandler, Unit>) new DispatcherAddHandler(application), (FSharpFunc<DispatcherUnhandledExceptionEventHandler, Unit>) new DispatcherRemoveHandler(application), (FSharpFunc<FSharpFunc<object, FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>>, DispatcherUnhandledExceptionEventHandler>) new UnhandledExceptionHandlerFactory());
+        IEvent<DispatcherUnhandledExceptionEventHandler, DispatcherUnhandledExceptionEventArgs> unhandledEvent = RuntimeHelpers.CreateEvent<DispatcherUnhandledExceptionEventHandler, DispatcherUnhandledExceptionEventArgs>(new DispatcherAddHandler(this), new DispatcherRemoveHandler(this), new UnhandledExceptionHandlerFactory());
         // The subscription is never removed and lasts for the life of the application.
-        CommonExtensions.AddToObservable<DispatcherUnhandledExceptionEventArgs>((IObservable<DispatcherUnhandledExceptionEventArgs>) unhandledEvent, (FSharpFunc<DispatcherUnhandledExceptionEventArgs, Unit>) new UnhandledExceptionForwarder(this));
-        return this.Run((Window) this.mainWindow);
+        CommonExtensions.AddToObservable<DispatcherUnhandledExceptionEventArgs>(unhandledEvent, new UnhandledExceptionForwarder(this));
+        return this.Run(this.mainWindow);
       }
 
       /// <summary>
@@ -62,7 +61,7 @@ namespace App
       /// </summary>
       internal void handleUnhandledException(DispatcherUnhandledExceptionEventArgs e)
       {
-        MessageBoxResult messageBoxResult = MessageBox.Show(e.Exception.Message);
+        MessageBox.Show(e.Exception.Message);
         e.Handled = true;
       }
     }

@@ -29,17 +29,16 @@ namespace App.Controls
     /// </summary>
     public SampleControl()
     {
-      FSharpRef<SampleControl> fsharpRef = new FSharpRef<SampleControl>((SampleControl) null);
+      FSharpRef<SampleControl> fsharpRef = new FSharpRef<SampleControl>(null);
       fsharpRef.contents = this;
       this.books = new ObservableCollection<Book>();
-      SampleControl sampleControl = LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents);
-      this.loadCommand = new DelegateCommand((FSharpFunc<object, Unit>) new DataBindings.SampleControlFillHandler(sampleControl));
+      this.loadCommand = new DelegateCommand(new DataBindings.SampleControlFillHandler(LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents)));
       this.initializationState = 1;
       // The resource must exist in this assembly and have a Grid as its root, or the cast fails.
       LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents).rootLayout = (Grid) Application.LoadComponent(new Uri("/App;component/Control/SampleControlLayout.xaml", UriKind.Relative));
       // Bindings in the layout resolve against this control, which exposes Books and LoadCommand.
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents).rootLayout.DataContext = (object) LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents);
-      LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents).Content = (object) LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents).rootLayout;
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents).rootLayout.DataContext = LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents);
+      LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents).Content = LanguagePrimitives.IntrinsicFunctions.CheckThis<SampleControl>(fsharpRef.contents).rootLayout;
     }
 
     /// <summary>
@@ -50,8 +49,7 @@ namespace App.Controls
     {
       if (Thread.VolatileRead(ref this.initializationState) < 1)
         LanguagePrimitives.IntrinsicFunctions.FailInit();
-      ObservableCollection<Book> books = this.books;
-      SeqModule.Iterate<Book>((FSharpFunc<Book, Unit>) new DataBindings.BookCollectionAddHandler(books), BookRepository.GetBooks());
+      SeqModule.Iterate<Book>(new DataBindings.BookCollectionAddHandler(this.books), BookRepository.GetBooks());
     }
 
     public ObservableCollection<Book> Books
