@@ -83,23 +83,22 @@ namespace App.Data
     /// </summary>
     public int CompareTo(object obj, System.Collections.IComparer comp)
     {
-      Book _obj1 = (Book) obj;
-      Book _obj2 = _obj1;
+      Book other = (Book) obj;
       if (this == null)
-        return (Book) obj == null ? 0 : -1;
-      if ((Book) obj == null)
+        return other == null ? 0 : -1;
+      if (other == null)
         return 1;
-      int num1 = string.CompareOrdinal(this.AuthorName, _obj2.AuthorName);
+      int num1 = string.CompareOrdinal(this.AuthorName, other.AuthorName);
       if (num1 < 0)
         return num1;
       if (num1 > 0)
         return num1;
-      int num2 = string.CompareOrdinal(this.BookTitle, _obj2.BookTitle);
+      int num2 = string.CompareOrdinal(this.BookTitle, other.BookTitle);
       if (num2 < 0)
         return num2;
       if (num2 > 0)
         return num2;
-      return string.CompareOrdinal(this.BookUrl, _obj2.BookUrl);
+      return string.CompareOrdinal(this.BookUrl, other.BookUrl);
     }
 
     /// <summary>
@@ -111,9 +110,9 @@ namespace App.Data
       if (this == null)
         return 0;
       int num = 0;
-      num = -1640531527 + ((object) this.BookUrl != null ? this.BookUrl.GetHashCode() : 0) + ((num << 6) + (num >> 2));
-      num = -1640531527 + ((object) this.BookTitle != null ? this.BookTitle.GetHashCode() : 0) + ((num << 6) + (num >> 2));
-      num = -1640531527 + ((object) this.AuthorName != null ? this.AuthorName.GetHashCode() : 0) + ((num << 6) + (num >> 2));
+      num = -1640531527 + (this.BookUrl != null ? this.BookUrl.GetHashCode() : 0) + ((num << 6) + (num >> 2));
+      num = -1640531527 + (this.BookTitle != null ? this.BookTitle.GetHashCode() : 0) + ((num << 6) + (num >> 2));
+      num = -1640531527 + (this.AuthorName != null ? this.AuthorName.GetHashCode() : 0) + ((num << 6) + (num >> 2));
       return num;
     }
 
@@ -132,8 +131,7 @@ namespace App.Data
       Book book = obj as Book;
       if (book == null)
         return false;
-      Book _obj = book;
-      return string.Equals(this.AuthorName, _obj.AuthorName) && string.Equals(this.BookTitle, _obj.BookTitle) && string.Equals(this.BookUrl, _obj.BookUrl);
+      return string.Equals(this.AuthorName, book.AuthorName) && string.Equals(this.BookTitle, book.BookTitle) && string.Equals(this.BookUrl, book.BookUrl);
     }
 
     public bool Equals(Book obj)
