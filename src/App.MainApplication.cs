@@ -34,15 +34,15 @@ namespace App
 
                 // Dictionaries merged at application level apply to every window the application
                 // shows.
-                var MergedDictionaries = self.contents.Resources.MergedDictionaries;
+                var mergedDictionaries = self.contents.Resources.MergedDictionaries;
 
-                var ResourceDictionary = new ResourceDictionary();
+                var themeDictionary = new ResourceDictionary();
 
                 // Relative pack URI into the App assembly. The theme file must be embedded at this
                 // path, or loading fails as soon as Source is set.
-                ResourceDictionary.Source = new Uri("/App;component/Themes/ExpressionDark.xaml", UriKind.RelativeOrAbsolute);
+                themeDictionary.Source = new Uri("/App;component/Themes/ExpressionDark.xaml", UriKind.RelativeOrAbsolute);
 
-                MergedDictionaries.Add(ResourceDictionary);
+                mergedDictionaries.Add(themeDictionary);
             }
 
             public int RunApp()
@@ -52,8 +52,6 @@ namespace App
                 {
                     throw new InvalidOperationException("A use of a recursively defined value was not permitted at runtime. This is often caused when a module-level 'let' definition uses a construct which can not be guaranteed to be evaluated in a particular order at runtime, e.g. is defined to be the result of a call to a function in another module. Adjust your code to avoid these constructs. If the value is not needed during your module's initialization then consider making it a function instead.");
                 }
-
-                var mainWindow = this.mainWindow;
 
                 FSharpFunc<DispatcherUnhandledExceptionEventHandler, Unit> addHandler = new AddUnhandledExceptionHandler(this);
 
@@ -73,12 +71,12 @@ namespace App
                 CommonExtensions.AddToObservable(unhandledExceptions, callback);
 
                 // Blocks until the application shuts down, then returns its exit code.
-                return this.Run(mainWindow);
+                return this.Run(this.mainWindow);
             }
 
             internal void handleUnhandledException(DispatcherUnhandledExceptionEventArgs e)
             {
-                var result = MessageBox.Show(e.Exception.Message);
+                MessageBox.Show(e.Exception.Message);
 
                 // Setting Handled lets the dispatcher keep running instead of ending the process.
                 e.Handled = true;

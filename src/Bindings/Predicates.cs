@@ -16,8 +16,7 @@ namespace App.Bindings {
       /// <summary>
       /// Ignores its argument, including null, so every item passes.
       /// </summary>
-      public override bool Invoke(object _arg1) {
-        object e = _arg1;
+      public override bool Invoke(object item) {
         return true;
       }
     }

@@ -16,11 +16,11 @@ namespace App.Bindings
     static class MenuCommands
     {
         internal class ThemeChangeHandler : FSharpFunc<object, Unit> {
-            public MainWindow @this;
+            public MainWindow Window;
 
             public override Unit Invoke(object item)
             {
-                this.@this.changeTheme(item);
+                this.Window.changeTheme(item);
                 // F# unit is represented by null, so returning null means "no value".
                 return null;
             }
@@ -99,8 +99,7 @@ namespace App.Bindings
 
             internal void Invoke(object sender, ExecutedRoutedEventArgs e)
             {
-                // The result is not used; the box only displays a message.
-                var result = MessageBox.Show("WPF Template", "About");
+                MessageBox.Show("WPF Template", "About");
 
             }
         }
@@ -124,7 +123,7 @@ namespace App.Bindings
     {
         internal class AlwaysTrueFunc : FSharpFunc<object, bool>
         {
-            public override bool Invoke(object _arg1)
+            public override bool Invoke(object item)
             {
                 return true;
             }

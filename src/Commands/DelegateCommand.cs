@@ -11,23 +11,23 @@ namespace App.Commands {
       this.canExecute = canExecute;
       // The event must exist before WPF subscribes through CanExecuteChanged, since add and remove
       // go straight to its Publish.
-      this.@event = new global::Microsoft.FSharp.Control.FSharpDelegateEvent<global::System.EventHandler>();
+      this.canExecuteChanged = new global::Microsoft.FSharp.Control.FSharpDelegateEvent<global::System.EventHandler>();
     }
     /// <summary>
     /// With no check given, the predicate passed here stands in for canExecute, so the command is
     /// always allowed to run.
     /// </summary>
     public DelegateCommand(global::Microsoft.FSharp.Core.FSharpFunc<object, global::Microsoft.FSharp.Core.Unit> execute) : this(execute, new global::App.Bindings.Predicates.AlwaysTruePredicate()) { }
-    internal global::Microsoft.FSharp.Control.FSharpDelegateEvent<global::System.EventHandler> @event;
+    internal global::Microsoft.FSharp.Control.FSharpDelegateEvent<global::System.EventHandler> canExecuteChanged;
     /// <summary>
     /// Explicit implementation: these members are reachable only through an ICommand reference.
     /// </summary>
     event global::System.EventHandler global::System.Windows.Input.ICommand.CanExecuteChanged {
       add {
-        this.@event.Publish.AddHandler(value);
+        this.canExecuteChanged.Publish.AddHandler(value);
       }
       remove {
-        this.@event.Publish.RemoveHandler(value);
+        this.canExecuteChanged.Publish.RemoveHandler(value);
       }
     }
     void global::System.Windows.Input.ICommand.Execute(object arg) {
